@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Dravelin.Models;
+
+
+
+namespace Dravelin.Controllers
+{
+    public class ProductsController : Controller
+    {
+        MobiDBEntities db = new MobiDBEntities();
+
+        public ActionResult AddProduct()
+        {
+           
+           
+            if (Session["username"] != null )
+            {
+                List<Product> Pro = (from pro in db.Products select pro).ToList();
+                return View(Pro);
+            }         
+            return Redirect("/Home/Login");
+        }
+
+        public JsonResult AddProducts(Product obj)
+        {
+            string data = string.Empty;
+            if(obj != null)
+            {
+                db.Products.Add(obj);
+                db.SaveChanges();
+                data = "1";
+            }
+            return Json(data,JsonRequestBehavior.AllowGet);
+        }
+
+        public JsonResult DeleteProduct(string id)
+        {
+            string data = string.Empty;
+            if(id != null)
+            {
+                int Id = Convert.ToInt32(id);
+                var Ids = db.Products.Where(x => x.Id == Id).FirstOrDefault();
+                db.Products.Remove(Ids);
+                db.SaveChanges();
+                data = "1";
+            }
+            return Json(data,JsonRequestBehavior.AllowGet);
+        }
+
+	
+	}
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using Newtonsoft.Json;
+using Dravelin.Models;
+
+namespace Dravelin.Controllers
+{
+    public class UserController : Controller
+    {
+
+        MobiDBEntities db = new MobiDBEntities();
+        public ActionResult Users()
+        {
+            if (Session["username"] != null)
+            {
+                List<UserInfo> Model = db.UserInfoes.ToList();
+                return View(Model);
+            }
+            else
+            {
+                return Redirect("/Home/Login");
+            }
+        }
+
+        public JsonResult AddUser(UserInfo obj)
+        {
+            string res = string.Empty;
+            if (obj != null)
+            {
+                var user = db.UserInfoes.Where(x => x.Username.Equals(obj.Username)).FirstOrDefault();
+                if (user != null)
+                {
+                    res = "-1";
+                    return Json(res, JsonRequestBehavior.AllowGet);                    
+                }
+
+                obj.UpdatedDate = DateTime.Now;
+                db.UserInfoes.Add(obj);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+        public JsonResult DeleteUser(string id)
+        {
+            string res = string.Empty;
+            if(id != null)
+            {
+                int Id = Convert.ToInt32(id);
+                var city = db.UserInfoes.Where(x => x.Id == Id).FirstOrDefault();
+                db.UserInfoes.Remove(city);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+        //Add Bank Accounts
+        public ActionResult AddBanks()
+        {
+            if (Session["username"] != null)
+            {
+                var result = db.Banks.ToList();
+                return View(result);
+            }
+            else
+            {
+                return Redirect("/Home/Login");
+            }
+        }
+
+        public JsonResult AddBank(Bank obj)
+        {
+            string res = string.Empty;
+            if (obj != null)
+            {
+                var user = db.Banks.Where(x => x.AccountNo.Equals(obj.AccountNo)).FirstOrDefault();
+                if (user != null)
+                {
+                    res = "-1";
+                    return Json(res, JsonRequestBehavior.AllowGet);
+                }
+                db.Banks.Add(obj);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+        //Add Bank Transactions / Opening Balance
+
+        public ActionResult BankTrans()
+        {
+            if (Session["username"] != null)
+            {
+                List<Bank> Model = db.Banks.ToList();
+                return View(Model);
+            }
+            else
+            {
+                return Redirect("/Home/Login");
+            }
+        }
+
+        public JsonResult AddBankTrans(BankTran obj)
+        {
+            string res = string.Empty;
+            if (obj != null)
+            {
+                
+                db.BankTrans.Add(obj);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+        public JsonResult GetBankTrans(string date, string pid)
+        {
+            int id = Convert.ToInt32(pid);
+            DateTime Date = Convert.ToDateTime(date);
+            var result = db.BankTrans.Where(x => x.Date == Date && x.BankId == id).ToList();
+            string json = JsonConvert.SerializeObject(result, Formatting.None,
+            new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+            return Json(json, JsonRequestBehavior.AllowGet);     
+        }
+
+        public JsonResult GetBankOpening(string pid)
+        {
+            int pId = Convert.ToInt32(pid);
+            if (db.BankTrans.Any(x => x.BankId == pId))
+            {
+                var result = db.BankTrans.Where(x => x.BankId == pId).OrderByDescending(x => x.Id).FirstOrDefault();
+                string json = JsonConvert.SerializeObject(result, Formatting.None,
+                new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+                return Json(json, JsonRequestBehavior.AllowGet);
+            }
+            else
+                return Json("0", JsonRequestBehavior.AllowGet);
+        }
+
+        //Add Distributors
+
+        public ActionResult AddDO()
+        {
+            if (Session["username"] != null)
+            {
+                List<Distributor> Model = db.Distributors.ToList();
+                return View(Model);
+            }
+            else
+            {
+                return Redirect("/Home/Login");
+            }
+        }
+
+        public JsonResult AddDO_Info(Distributor obj)
+        {
+            string res = string.Empty;
+            if (obj != null)
+            {
+                db.Distributors.Add(obj);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+        public JsonResult DeleteDO(string id)
+        {
+            string res = string.Empty;
+            if (id != null)
+            {
+                int Id = Convert.ToInt32(id);
+                var city = db.Distributors.Where(x => x.Id == Id).FirstOrDefault();
+                db.Distributors.Remove(city);
+                db.SaveChanges();
+                res = "1";
+            }
+            return Json(res, JsonRequestBehavior.AllowGet);
+        }
+
+
+        public ActionResult Sales()
+        {
+            return View();
+        }
+
+        
+    }
+}
