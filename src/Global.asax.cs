@@ -12,6 +12,10 @@ namespace Dravelin
             WebApiConfig.Register(System.Web.Http.GlobalConfiguration.Configuration);
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
+            using (var db = new Models.MobiDBEntities())
+            {
+                db.Database.EnsureCreated();
+            }
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Dravelin.Controllers
                 user.UpdatedDate = DateTime.Now;
                 db.UserInfoes.Add(user);
                 db.SaveChanges();
-                Session["user"] = obj.Username;
+                Session["username"] = obj.Username;
                 return Redirect("/User/Users");
             }
           
