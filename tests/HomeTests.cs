@@ -12,10 +12,12 @@ namespace Dravelin.Tests
                 Assert.Equal("1", site.Json("User/DeleteUser", "id", id).GetString());
 
             var owner = Site.Unique("owner");
-            var page = new Site().Post("Home/ValidLogin", out var landed, "Username", owner, "Password", "pw");
+            var first = new Site();
+            var page = first.Post("Home/ValidLogin", out var landed, "Username", owner, "Password", "pw");
 
             Assert.Equal("/User/Users", landed);
             Assert.Contains("<td>" + owner + "</td><td>Admin</td>", page);
+            Assert.Equal("1", first.Json("User/AddUser", "Username", "tester", "Password", "secret").GetString());
         }
 
         [Fact]
@@ -47,14 +49,17 @@ namespace Dravelin.Tests
             var site = Site.LoggedIn();
             var name = Site.Unique("clerk");
 
+            Assert.Equal("", new Site().Json("User/AddUser", "Username", name, "Password", "pw").GetString());
             Assert.Equal("1", site.Json("User/AddUser", "Username", name, "Password", "pw", "UserRole", "Clerk").GetString());
             Assert.Equal("-1", site.Json("User/AddUser", "Username", name, "Password", "other").GetString());
             var page = site.Get("User/Users");
             Assert.Contains("<td>" + name + "</td>", page);
 
             var id = Site.IdOf(page, name);
+            Assert.Equal("", new Site().Json("User/DeleteUser", "id", id).GetString());
             Assert.Equal("1", site.Json("User/DeleteUser", "id", id).GetString());
             Assert.DoesNotContain("<td>" + name + "</td>", site.Get("User/Users"));
+            Assert.Equal("", site.Json("User/DeleteUser", "id", id).GetString());
         }
     }
 }

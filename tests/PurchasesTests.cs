@@ -14,11 +14,13 @@ namespace Dravelin.Tests
         {
             var site = Site.LoggedIn();
             var name = Site.Unique("charger");
+            Assert.Equal("", new Site().Json("Products/AddProducts", "ItemName", name).GetString());
 
             Assert.Equal("1", site.Json("Products/AddProducts", "ItemName", name, "Description", "usb", "PurchasePrice", "100", "SalePrice", "150").GetString());
             var id = Site.IdOf(site.Get("Products/AddProduct"), name);
             Assert.Contains("<option value=\"" + id + "\">" + name + "</option>", site.Get("Purchases/PurchaseProducts"));
 
+            Assert.Equal("", new Site().Json("Products/DeleteProduct", "id", id).GetString());
             Assert.Equal("1", site.Json("Products/DeleteProduct", "id", id).GetString());
             Assert.DoesNotContain(name, site.Get("Products/AddProduct"));
         }
@@ -33,6 +35,7 @@ namespace Dravelin.Tests
 
             Assert.Equal("1", site.Json(add, "LoadAmount", "1000", "Date", "2026-11-03", "Description", description).GetString());
             Assert.Contains(description, Names(site.Json(get, "date", "2026-11-03"), "Description"));
+            Assert.Equal("", new Site().Json(get, "date", "2026-11-03").GetString());
             Assert.DoesNotContain(description, Names(site.Json(get, "date", "2026-11-04"), "Description"));
         }
 

@@ -24,6 +24,7 @@ namespace Dravelin.Tests
             Assert.Contains("<option value=\"" + doId + "\">", site.Get("Sales/ProductDistributor"));
             Assert.Equal("null", site.Json("Sales/GetDOBalance", "doID", doId).GetRawText());
 
+            Assert.Equal("", new Site().Json("Sales/Add_DOSales", "DistributorId", doId, "Balance", "900", "Date", "2026-11-10").GetString());
             foreach (var (load, balance) in new[] { ("500", "300"), ("100", "400") })
                 Assert.Equal("1", site.Json("Sales/Add_DOSales", "DistributorId", doId, "MobileLoad", load, "Balance", balance, "Date", "2026-11-10").GetString());
 

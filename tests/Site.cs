@@ -21,11 +21,10 @@ namespace Dravelin.Tests
 
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>Makes sure the test user exists, through User/AddUser, then logs in as it.</summary>
+        /// <summary>Logs in as the test user; on an empty user table this first login makes it the Admin.</summary>
         public static Site LoggedIn()
         {
             var site = new Site();
-            site.Post("User/AddUser", "Username", "tester", "Password", "secret");
             site.Post("Home/ValidLogin", out var landed, "Username", "tester", "Password", "secret");
             Assert.Equal("/User/Users", landed);
             return site;

@@ -55,6 +55,8 @@ namespace Dravelin.Tests
             foreach (var (id, date, closing) in new[] { (bank, "2026-12-01", "500"), (bank, "2026-12-02", "700"), (other, "2026-12-01", "900") })
                 Assert.Equal("1", site.Json("User/AddBankTrans", "BankId", id, "Deposit", closing, "ClosingBalance", closing, "Date", date).GetString());
 
+            Assert.Equal("", new Site().Json("User/AddBankTrans", "BankId", bank, "ClosingBalance", "1", "Date", "2026-12-01").GetString());
+            Assert.Equal("", new Site().Json("User/GetBankTrans", "date", "2026-12-01", "pid", bank).GetString());
             Assert.Equal(700, site.Json("User/GetBankOpening", "pid", bank).GetProperty("ClosingBalance").GetDouble());
             var rows = site.Json("User/GetBankTrans", "date", "2026-12-01", "pid", bank).EnumerateArray().ToList();
             Assert.Equal(500, Assert.Single(rows).GetProperty("ClosingBalance").GetDouble());
@@ -70,8 +72,10 @@ namespace Dravelin.Tests
             var id = Site.IdOf(site.Get("User/AddDO"), name);
             Assert.NotEmpty(id);
 
+            Assert.Equal("", new Site().Json("User/DeleteDO", "id", id).GetString());
             Assert.Equal("1", site.Json("User/DeleteDO", "id", id).GetString());
             Assert.DoesNotContain(name, site.Get("User/AddDO"));
+            Assert.Equal("", site.Json("User/DeleteDO", "id", id).GetString());
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Dravelin.Controllers
         {
             if (db.UserInfoes.Any()  )
             {
-                var check = db.UserInfoes.Where(x => x.Username.Equals(obj.Username) && x.Password.Equals(obj.Password)).FirstOrDefault();
+                var check = db.UserInfoes.Where(x => x.Username.Equals(obj.Username)).AsEnumerable().Where(x => x.HasPassword(obj.Password)).FirstOrDefault();
                 if(check != null)
                 {
                     Session["username"] = check.Username;
@@ -50,7 +50,7 @@ namespace Dravelin.Controllers
             {
                 var user = new UserInfo();
                 user.Username = obj.Username;
-                user.Password = obj.Password;
+                user.Password = UserInfo.HashPassword(obj.Password);
                 user.UserRole = "Admin";
                 user.Email = "admin@mobileshop.example";
                 user.UpdatedDate = DateTime.Now;
@@ -71,6 +71,12 @@ namespace Dravelin.Controllers
             Session["userrole"] = null;
             Session["Admin"] = null;
             return Redirect("/Home/Login");
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
         }
 
     }

@@ -28,7 +28,7 @@ namespace Dravelin.Controllers
         public JsonResult AddProducts(Product obj)
         {
             string data = string.Empty;
-            if(obj != null)
+            if(obj != null && Session["username"] != null)
             {
                 db.Products.Add(obj);
                 db.SaveChanges();
@@ -37,18 +37,28 @@ namespace Dravelin.Controllers
             return Json(data,JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteProduct(string id)
         {
             string data = string.Empty;
-            if(id != null)
+            if(id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
                 var Ids = db.Products.Where(x => x.Id == Id).FirstOrDefault();
-                db.Products.Remove(Ids);
-                db.SaveChanges();
-                data = "1";
+                if (Ids != null)
+                {
+                    db.Products.Remove(Ids);
+                    db.SaveChanges();
+                    data = "1";
+                }
             }
             return Json(data,JsonRequestBehavior.AllowGet);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
         }
 
 	

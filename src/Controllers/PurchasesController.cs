@@ -34,7 +34,7 @@ namespace Dravelin.Controllers
         public JsonResult AddBalance(MobileLoad obj)
         {
             string data = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.MobileLoads.Add(obj);
                 db.SaveChanges();
@@ -46,7 +46,7 @@ namespace Dravelin.Controllers
         public JsonResult AddJazCash(Dravelin.Models.JazzCash obj)
         {
             string data = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.JazzCashes.Add(obj);
                 db.SaveChanges();
@@ -57,6 +57,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetJazCash(string date)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             var Date = Convert.ToDateTime(date);
             var Loads = (from x in db.JazzCashes where x.Date == Date select x).ToList();
             return Json(Loads, JsonRequestBehavior.AllowGet);
@@ -64,6 +65,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetLoad(string date)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             var Date = Convert.ToDateTime(date);
             var Loads = (from x in db.MobileLoads where x.Date == Date select x).ToList();
             return Json(Loads, JsonRequestBehavior.AllowGet);
@@ -81,7 +83,7 @@ namespace Dravelin.Controllers
         public JsonResult AddCards(Card obj)
         {
             string data = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.Cards.Add(obj);
                 db.SaveChanges();
@@ -92,6 +94,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetCards(string date, string ctype)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             var Date = Convert.ToDateTime(date);
             var Cards = (from x in db.Cards where x.Date == Date && x.CardType.Equals(ctype) select x).ToList();
             return Json(Cards, JsonRequestBehavior.AllowGet);
@@ -110,7 +113,7 @@ namespace Dravelin.Controllers
         public JsonResult AddSimCards(SIM obj)
         {
             string data = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.SIMs.Add(obj);
                 db.SaveChanges();
@@ -121,6 +124,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetSimCards(string date, string stype)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             var Date = Convert.ToDateTime(date);
             var Cards = (from x in db.SIMs where x.Date == Date && x.SimType.Equals(stype) select x).ToList();
             return Json(Cards, JsonRequestBehavior.AllowGet);
@@ -139,7 +143,7 @@ namespace Dravelin.Controllers
         public JsonResult AddOtherPurchases(Purchase obj)
         {
             string data = String.Empty;
-            if(obj != null)
+            if(obj != null && Session["username"] != null)
             {
                 db.Purchases.Add(obj);
                 db.SaveChanges();
@@ -150,6 +154,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetOtherPurchases(string date, string pid)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
            
            
             int id = Convert.ToInt32(pid);
@@ -164,6 +169,12 @@ namespace Dravelin.Controllers
             return Json(data, JsonRequestBehavior.AllowGet);
              
             
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
         }
 
     }

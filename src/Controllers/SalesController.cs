@@ -30,7 +30,7 @@ namespace Dravelin.Controllers
         public JsonResult Add_DOSales(ProductDistributor obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 var doBalance = db.DistributorBalances.Where(x => x.Dist_Id == obj.DistributorId && x.BalanceType.Equals("Load")).FirstOrDefault();
                 if (doBalance == null)
@@ -57,6 +57,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetDOSalesDetails(string date, string doID)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(doID);
             DateTime Date = Convert.ToDateTime(date);
             var res = db.ProductDistributors.Where(x => x.Date == Date && x.DistributorId == id).ToList();
@@ -67,6 +68,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetDOBalance(string doID)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(doID);
             var res = db.DistributorBalances.Where(x => x.Dist_Id == id && x.BalanceType.Equals("Load")).FirstOrDefault();
             string json = JsonConvert.SerializeObject(res, Formatting.None,
@@ -122,7 +124,7 @@ namespace Dravelin.Controllers
         public JsonResult AddRetailer(Retailer obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.Retailers.Add(obj);
                 db.SaveChanges();
@@ -133,6 +135,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetRetailers(string Id)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(Id);
             var result = db.Retailers.Where(x => x.DistributorId == id).ToList();
             string json = JsonConvert.SerializeObject(result, Formatting.None,
@@ -145,7 +148,7 @@ namespace Dravelin.Controllers
             RetailerMobicash retailerMobi = new RetailerMobicash();
             int doId = obj != null && obj.Count > 0 ? obj[0].DistributorId : 0;
             string res = string.Empty;
-            if (obj != null && obj.Count > 0)
+            if (obj != null && obj.Count > 0 && Session["username"] != null)
             {
                 //Update or Insert Distributor Balance
                 var doBalance = db.DistributorBalances.Where(x => x.BalanceType.Equals("Mobicash") && x.Dist_Id == doId).FirstOrDefault();
@@ -178,9 +181,10 @@ namespace Dravelin.Controllers
                     {
                         db.RetailerMobicashes.Add(retailerMobi);
                         db.SaveChanges();
+                        res = "1";
                     }
                     catch (Exception)
-                    { }
+                    { return Json(res, JsonRequestBehavior.AllowGet); }
                     
 
                     //Save Retailers Individual records
@@ -213,6 +217,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetMobiRecord(string doId, string date)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(doId);
             DateTime RecDate = Convert.ToDateTime(date);
             var result = db.RetailerMobicashes.Where(x => x.DistributorId == id && x.Date == RecDate).FirstOrDefault();
@@ -223,6 +228,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetRetailerRecord(string RecId)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(RecId);
             var result = db.MobiCashRetailersRecords.Where(x => x.Rec_Id == id).ToList();
             string json = JsonConvert.SerializeObject(result, Formatting.None,
@@ -246,6 +252,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetMobicashBalance(string doID)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(doID);
             var res = db.DistributorBalances.Where(x => x.Dist_Id == id && x.BalanceType.Equals("Mobicash")).FirstOrDefault();
             string json = JsonConvert.SerializeObject(res, Formatting.None,
@@ -259,6 +266,12 @@ namespace Dravelin.Controllers
         public ActionResult ProfitLose()
         {
             return View();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

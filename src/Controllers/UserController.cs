@@ -28,7 +28,7 @@ namespace Dravelin.Controllers
         public JsonResult AddUser(UserInfo obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 var user = db.UserInfoes.Where(x => x.Username.Equals(obj.Username)).FirstOrDefault();
                 if (user != null)
@@ -38,6 +38,7 @@ namespace Dravelin.Controllers
                 }
 
                 obj.UpdatedDate = DateTime.Now;
+                obj.Password = UserInfo.HashPassword(obj.Password);
                 db.UserInfoes.Add(obj);
                 db.SaveChanges();
                 res = "1";
@@ -45,16 +46,20 @@ namespace Dravelin.Controllers
             return Json(res, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteUser(string id)
         {
             string res = string.Empty;
-            if(id != null)
+            if(id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
                 var city = db.UserInfoes.Where(x => x.Id == Id).FirstOrDefault();
-                db.UserInfoes.Remove(city);
-                db.SaveChanges();
-                res = "1";
+                if (city != null)
+                {
+                    db.UserInfoes.Remove(city);
+                    db.SaveChanges();
+                    res = "1";
+                }
             }
             return Json(res, JsonRequestBehavior.AllowGet);
         }
@@ -76,7 +81,7 @@ namespace Dravelin.Controllers
         public JsonResult AddBank(Bank obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 var user = db.Banks.Where(x => x.AccountNo.Equals(obj.AccountNo)).FirstOrDefault();
                 if (user != null)
@@ -109,7 +114,7 @@ namespace Dravelin.Controllers
         public JsonResult AddBankTrans(BankTran obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 
                 db.BankTrans.Add(obj);
@@ -121,6 +126,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetBankTrans(string date, string pid)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int id = Convert.ToInt32(pid);
             DateTime Date = Convert.ToDateTime(date);
             var result = db.BankTrans.Where(x => x.Date == Date && x.BankId == id).ToList();
@@ -131,6 +137,7 @@ namespace Dravelin.Controllers
 
         public JsonResult GetBankOpening(string pid)
         {
+            if (Session["username"] == null) return Json(string.Empty, JsonRequestBehavior.AllowGet);
             int pId = Convert.ToInt32(pid);
             if (db.BankTrans.Any(x => x.BankId == pId))
             {
@@ -161,7 +168,7 @@ namespace Dravelin.Controllers
         public JsonResult AddDO_Info(Distributor obj)
         {
             string res = string.Empty;
-            if (obj != null)
+            if (obj != null && Session["username"] != null)
             {
                 db.Distributors.Add(obj);
                 db.SaveChanges();
@@ -170,16 +177,20 @@ namespace Dravelin.Controllers
             return Json(res, JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost]
         public JsonResult DeleteDO(string id)
         {
             string res = string.Empty;
-            if (id != null)
+            if (id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
                 var city = db.Distributors.Where(x => x.Id == Id).FirstOrDefault();
-                db.Distributors.Remove(city);
-                db.SaveChanges();
-                res = "1";
+                if (city != null)
+                {
+                    db.Distributors.Remove(city);
+                    db.SaveChanges();
+                    res = "1";
+                }
             }
             return Json(res, JsonRequestBehavior.AllowGet);
         }
@@ -190,6 +201,11 @@ namespace Dravelin.Controllers
             return View();
         }
 
-        
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
+        }
+
     }
 }
