@@ -44,10 +44,10 @@ namespace Dravelin.Controllers
             if(id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
-                var Ids = db.Products.Where(x => x.Id == Id).FirstOrDefault();
-                if (Ids != null)
+                var product = db.Products.Where(x => x.Id == Id).FirstOrDefault();
+                if (product != null)
                 {
-                    db.Products.Remove(Ids);
+                    db.Products.Remove(product);
                     db.SaveChanges();
                     data = "1";
                 }

@@ -159,8 +159,8 @@ namespace Dravelin.Controllers
            
             int id = Convert.ToInt32(pid);
             DateTime Date = Convert.ToDateTime(date);
-            var Purchase = (from x in db.Purchases where x.Date == Date && x.ProductId == id select x).ToList();
-            string data = JsonConvert.SerializeObject(Purchase, Formatting.None,
+            var Purchases = (from x in db.Purchases where x.Date == Date && x.ProductId == id select x).ToList();
+            string data = JsonConvert.SerializeObject(Purchases, Formatting.None,
                 new JsonSerializerSettings()
                 {
                     ReferenceLoopHandling = ReferenceLoopHandling.Ignore

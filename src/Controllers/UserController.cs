@@ -53,10 +53,10 @@ namespace Dravelin.Controllers
             if(id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
-                var city = db.UserInfoes.Where(x => x.Id == Id).FirstOrDefault();
-                if (city != null)
+                var user = db.UserInfoes.Where(x => x.Id == Id).FirstOrDefault();
+                if (user != null)
                 {
-                    db.UserInfoes.Remove(city);
+                    db.UserInfoes.Remove(user);
                     db.SaveChanges();
                     res = "1";
                 }
@@ -83,8 +83,8 @@ namespace Dravelin.Controllers
             string res = string.Empty;
             if (obj != null && Session["username"] != null)
             {
-                var user = db.Banks.Where(x => x.AccountNo.Equals(obj.AccountNo)).FirstOrDefault();
-                if (user != null)
+                var bank = db.Banks.Where(x => x.AccountNo.Equals(obj.AccountNo)).FirstOrDefault();
+                if (bank != null)
                 {
                     res = "-1";
                     return Json(res, JsonRequestBehavior.AllowGet);
@@ -184,10 +184,10 @@ namespace Dravelin.Controllers
             if (id != null && Session["username"] != null)
             {
                 int Id = Convert.ToInt32(id);
-                var city = db.Distributors.Where(x => x.Id == Id).FirstOrDefault();
-                if (city != null)
+                var distributor = db.Distributors.Where(x => x.Id == Id).FirstOrDefault();
+                if (distributor != null)
                 {
-                    db.Distributors.Remove(city);
+                    db.Distributors.Remove(distributor);
                     db.SaveChanges();
                     res = "1";
                 }
